@@ -1,0 +1,8 @@
+namespace Melmedex.TabularData.ASim {
+    /// <summary>
+    /// Iterates nested variables held as values.
+    /// </summary>
+    public interface IVariableVariableIter : IVariableIter, IIteratorBase {
+        IVariable Current { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Melviren.TabularData
+{
+    #region using directives
+    
+
+    using Melviren.ComponentSystem;
+    using Melviren.ComponentSystem.Interop;
+    
+    #endregion
+   
+}
