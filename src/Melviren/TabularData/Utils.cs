@@ -11,7 +11,6 @@ namespace Melviren.TabularData
     using Melmedex.Core.Units;
     using Melmedex.Core.DataModel.DataObjects;
     using Melviren.ComponentSystem;
-    using Melviren.Core;
     using Melviren.ComponentSystem.Interop;
     
     #endregion
