@@ -186,7 +186,15 @@ namespace Melviren.TabularData
 		#region ITabularDataIndexed members
 		public IVariableDataColl GetVariableDataColl(ISheetIndexedInfo p_sheet, IVariableIndexedInfo p_var)
 		{
-			throw new NotImplementedException();
+			ITabularDataIndexed innerIndexed = _innerData as ITabularDataIndexed;
+			if (p_sheet != _sheetInfo || innerIndexed == null)
+				return null;
+
+			List<int> filteredIndexes =
+				(FilterIndex >= 0) ?
+					_filterSet[FilterIndex] :
+					new List<int>();
+			return new ScopedVariableWrapper(p_var, null, innerIndexed.GetVariableDataColl(p_sheet, p_var), filteredIndexes);
 		}
 		#endregion
 
@@ -437,7 +445,8 @@ namespace Melviren.TabularData
 
         public void GetAsRowIter(out IVariableDataRowIter p_iter)
         {
-            throw new NotImplementedException();
+            AssertIndex();
+            _varDataIter.GetAsRowIter(out p_iter);
         }
 
         public string GetUnit()
