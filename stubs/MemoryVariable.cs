@@ -162,14 +162,16 @@ namespace Stubs
         #region IVariableDataColl Members
 
         /// <summary>
-        /// Converts the stored value with the library's converter for the variable's data type; an
-        /// undefined cell gives the default value.
+        /// A value stored as T is returned as it is; any other is converted with the library's
+        /// converter for the variable's data type. An undefined cell gives the default value.
         /// </summary>
         private T GetAs<T>(uint index, Func<DatamType, Coerce.Modify<object, T>> converter)
         {
             T result = default(T);
             object value = _cells[(int)index].Value;
-            if (value != null)
+            if (value is T)
+                result = (T)value;
+            else if (value != null)
                 converter(DataType)(value, out result);
             return result;
         }
