@@ -106,11 +106,7 @@ namespace TabularData.Tests
         {
             MemorySheet sheet;
             MemoryTabularData data = TestData.Modal(out sheet);
-            MemoryVariable shape = TestData.Variable(sheet, "Shape", DatamType.Double);
-            shape.DataDimension = Dimensions.Vector3D;
-            shape.SetDependent(true);
-            IVariable writer = shape;
-            Utils.SetDataFromStdType(shape, ref writer, 3, new[] { 0.1, 0.2, 0.3 });
+            MemoryVariable shape = TestData.Vector(sheet, 3, 0.1, 0.2, 0.3);
             ITabularData filtered = data.FilterSheet(sheet, "LoadCase : LC2");
 
             IVariableDataIter iter = filtered.GetVariableDataIter(sheet, shape);

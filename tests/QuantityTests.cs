@@ -1,5 +1,6 @@
 using System;
 using Melmedex.Core.Units;
+using Melmedex.TabularData.ASim;
 using Xunit;
 
 namespace TabularData.Tests
@@ -27,6 +28,16 @@ namespace TabularData.Tests
             Assert.Throws<ArgumentException>(() => metre.ConvertUnit("furlong", null));
             Assert.Throws<ArgumentException>(() => metre.ConvertUnit("kg", null));
             Assert.Throws<ArgumentException>(() => metre.ConvertUnit("cm", "Mass"));
+        }
+
+        [Fact]
+        public void ReservedQuantityConvertsToAndFromQuantity()
+        {
+            ReservedQuantity reserved = ReservedQuantity.FromQuantityClass(new Quantity(2, "m"));
+
+            Assert.Equal("2 [m]", reserved.ToString());
+            Assert.Equal("2 m", reserved.ToQuantityClass().ToString());
+            Assert.Throws<ArgumentNullException>(() => ReservedQuantity.FromQuantityClass(null));
         }
     }
 }

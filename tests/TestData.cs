@@ -38,6 +38,19 @@ namespace TabularData.Tests
         }
 
         /// <summary>
+        /// Adds a dependent Vector3D variable "Shape" of doubles and writes the items at the row.
+        /// </summary>
+        public static MemoryVariable Vector(MemorySheet sheet, uint row, params double[] items)
+        {
+            MemoryVariable shape = Variable(sheet, "Shape", DatamType.Double);
+            shape.DataDimension = Dimensions.Vector3D;
+            shape.SetDependent(true);
+            IVariable writer = shape;
+            Utils.SetDataFromStdType(shape, ref writer, row, items);
+            return shape;
+        }
+
+        /// <summary>
         /// A sheet "Modal" [Solver:A] of five rows in two load cases: LoadCase (the filter
         /// variable), Mode (primary) and Frequency in Hz (dependent).
         /// </summary>
