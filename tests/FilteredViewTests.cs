@@ -53,6 +53,10 @@ namespace TabularData.Tests
 
             Assert.Equal(7, data.GetVariableDataColl(sheet, (IVariableIndexedInfo)mode).GetAsInteger(4));
             Assert.Equal(7, ((IVariableDataColl)scopedMode).GetAsInteger(2));
+
+            ISheet scopedSheet = filtered.GetSheet(sheet);
+            scopedSheet.RemoveRow(0);
+            Assert.Equal(7, ((IVariableDataColl)scopedSheet.GetVariable(mode)).GetAsInteger(1));
         }
 
         [Fact]

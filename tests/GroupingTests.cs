@@ -52,6 +52,7 @@ namespace TabularData.Tests
 
             Assert.Null(Utils.GetUniqueData(data, sheet));
             Assert.False(Utils.IsFilterApplicable(data, sheet));
+            Assert.False(data.FilterSheet(sheet, "Mode : 1").GetVariableDataIter(sheet, sheet.PrimaryVariable).MoveNext());
         }
     }
 }

@@ -139,10 +139,10 @@ namespace Melviren.TabularData
 
             if (_uniqueIndexes == null)
                 CalcUniqueData();
-            // rowIndex is compared against the stored first-row ids, not against positions in
-            // _orders.
+            // rowIndex is a position in _orders, as for the indexer; the key is found by the
+            // group's first-row id at that position.
             foreach (string key in _uniqueValues.Keys)
-                if (_uniqueValues[key] == rowIndex)
+                if (_uniqueValues[key] == _orders[rowIndex])
                     return key;
             return string.Empty;
         }
@@ -164,8 +164,9 @@ namespace Melviren.TabularData
 
             int index = 0;
             // Every column is read row by row in lockstep, and the loop stops as soon as any
-            // column runs out, so the row count is that of the shortest column.
-            while (true)
+            // column runs out, so the row count is that of the shortest column; with no column
+            // there are no groups.
+            while (iters.Count > 0)
             {
                 bool breakOuter = false;
 

@@ -340,7 +340,7 @@ namespace Melviren.TabularData
 		{
 			UInt32 mappedIndex = MapIndex(index);
 			// Removing an inner row shifts the later inner rows down by one, so the stored indexes
-			// above the removed row are decremented to match.
+			// above the removed row are decremented to match, and the removed row's own is dropped.
 			_innerSheet.RemoveRow(mappedIndex);
 			//Update the indexes
 			if (_availableIndexes != null)
@@ -348,12 +348,12 @@ namespace Melviren.TabularData
 				for (int i = _availableIndexes.Length - 1; i >= 0; i--)
 				{
 					// The loop relies on _availableIndexes being in ascending order, so it can
-					// stop at the first index that does not exceed mappedIndex. The removed row's
-					// own index is kept, so the scoped count does not shrink.
+					// stop at the first index that does not exceed mappedIndex.
 					if (_availableIndexes[i] <= mappedIndex)
 						break;
 					_availableIndexes[i]--;
 				}
+				_availableIndexes = _availableIndexes.Where((available, i) => i != index).ToArray();
 			}
 		}
 
