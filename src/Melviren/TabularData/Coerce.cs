@@ -113,9 +113,9 @@ namespace Melviren.TabularData
                     switch (type)
                     {
                         case DatamType.Integer:
-                            value = (float)(int)o; return;
+                            value = (int)o; return;
                         case DatamType.UInteger:
-                            value = (float)(uint)o; return;
+                            value = (uint)o; return;
                         case DatamType.Float:
                             value = (float)o; return;
                         case DatamType.Double:
@@ -292,9 +292,7 @@ namespace Melviren.TabularData
 
                 public static IEnumerable<ISheetInfo> ToEnumerable(ISheetInfoIter iter)
                 {
-                    // The cast picks this overload over the one that takes a Modify delegate,
-                    // since a bare null would be ambiguous.
-                    return ToEnumerable(iter, (Exclude<ISheetInfo>)null);
+                    return ToEnumerable(iter, null);
                 }
 
                 public static IEnumerable<IVariableInfo> ToEnumerable(IVariableInfoIter iter, Exclude<IVariableInfo> exclude)
@@ -308,7 +306,7 @@ namespace Melviren.TabularData
 
                 public static IEnumerable<IVariableInfo> ToEnumerable(IVariableInfoIter iter)
                 {
-                    return ToEnumerable(iter, (Exclude<IVariableInfo>)null);
+                    return ToEnumerable(iter, null);
                 }
 
                 public static IEnumerable<object> ToEnumerable(IVariableDataIter iter, Exclude<object> exclude)
@@ -322,7 +320,7 @@ namespace Melviren.TabularData
 
                 public static IEnumerable<object> ToEnumerable(IVariableDataIter iter)
                 {
-                    return ToEnumerable(iter, (Exclude<object>)null);
+                    return ToEnumerable(iter, null);
                 }
 
                 /// <summary>
