@@ -273,7 +273,7 @@ namespace Melviren.TabularData
 	/// </summary>
 	public class ScopedSheetWrapper : ISheet
 	{
-		public ScopedSheetWrapper(ITabularDataWrite tabularDataWriter, ISheet sheet, List<int> indexes, string _filter)
+		public ScopedSheetWrapper(ITabularDataWrite tabularDataWriter, ISheet sheet, List<int> indexes, string filter)
 		{
 			_innerTabularDataWriter = tabularDataWriter;
 			_innerSheet = sheet;
